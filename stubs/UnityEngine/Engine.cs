@@ -33,11 +33,11 @@ namespace UnityEngine
                     Call(behaviour, method, null);
                 }
             }
-            while (timers.Count > 0 && timers.Min(t => t.time) <= Time.time)
+            while (timers.Count > 0 && timers[0].time <= Time.time)
             {
-                var due = timers.OrderBy(t => t.time).First();
-                timers.Remove(due);
-                due.action();
+                Action action = timers[0].action;
+                timers.RemoveAt(0);
+                action();
             }
         }
 
@@ -61,9 +61,14 @@ namespace UnityEngine
             Time.deltaTime = 0;
         }
 
+        /// <summary>
+        /// Keeps the timers in the order they come due, those due together in the order queued.
+        /// </summary>
         internal static void Later(float seconds, Action action)
         {
-            timers.Add((Time.time + seconds, action));
+            float due = Time.time + seconds;
+            int later = timers.FindIndex(t => t.time > due);
+            timers.Insert(later < 0 ? timers.Count : later, (due, action));
         }
 
         internal static void Remove(GameObject gameObject)
