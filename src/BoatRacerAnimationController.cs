@@ -55,7 +55,7 @@ public class BoatRacerAnimationController : MonoBehaviour
         {
             anim.SetInteger("AnimCounter", 1);
             // Each FixedUpdate with a nonzero counter queues another Idle_Play. The earliest
-            // pending one returns to idle, at most 2.5 s after the press.
+            // pending one returns to idle, at most 2.5 s after the press, and cancels the rest.
             Invoke("Idle_Play", 2.5f);
         }
         else if(counter == 2)
@@ -101,6 +101,7 @@ public class BoatRacerAnimationController : MonoBehaviour
     public void Idle_Play()
     {
         counter = 0;
+        CancelInvoke("Idle_Play");
     }
 
 }

@@ -33,7 +33,7 @@ public class PLayerCol : MonoBehaviour
             transform.rotation = Quaternion.Slerp(transform.localRotation, targetDir, Time.deltaTime * 2);
          
             // This is queued again on every physics step while the flag is set; the reset runs 2.5
-            // s after the first call.
+            // s after the first call. A new jump cancels the calls still pending.
             Invoke("DelayBoolFalses", 2.5f);
         }
 
@@ -142,6 +142,7 @@ public class PLayerCol : MonoBehaviour
         {
             Player.drag = .5f;
             WaterParticleDisableBool = true;
+            CancelInvoke();
             // Rotation is frozen so only this script tilts the kart in the air; the higher drag
             // slows it while airborne.
             Player.constraints = RigidbodyConstraints.FreezeRotation;
@@ -179,6 +180,7 @@ public class PLayerCol : MonoBehaviour
         {
             Player.drag = .5f;
             WaterParticleDisableBool = true;
+            CancelInvoke();
             Player.constraints = RigidbodyConstraints.FreezeRotation;
             InAirBool = true;
             RndSoundPlay = UnityEngine.Random.Range(0, 2);
@@ -202,6 +204,7 @@ public class PLayerCol : MonoBehaviour
             // Side jumps use 0.4 drag instead of 0.5.
             Player.drag = .4f;
             WaterParticleDisableBool = true;
+            CancelInvoke();
             Player.constraints = RigidbodyConstraints.FreezeRotation;
             RightBool = true;
             RndSoundPlay = UnityEngine.Random.Range(0, 2);
@@ -224,6 +227,7 @@ public class PLayerCol : MonoBehaviour
         {
             Player.drag = .4f;
             WaterParticleDisableBool = true;
+            CancelInvoke();
             Player.constraints = RigidbodyConstraints.FreezeRotation;
             LeftBool = true;
             RndSoundPlay = UnityEngine.Random.Range(0, 2);

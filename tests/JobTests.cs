@@ -202,6 +202,9 @@ public class JobTests
         Assert.Equal(roll, kart.transform.eulerAngles.z, 0.1f);
         Engine.Run(1.6f, 0.02f);
         Assert.Equal((0.05f, RigidbodyConstraints.None), (kart.Player.drag, kart.Player.constraints));
+        kart.gameObject.SendMessage("OnTriggerExit", Make<Collider>(tag));
+        Engine.Run(2.4f, 0.02f);
+        Assert.Equal((drag, RigidbodyConstraints.FreezeRotation, true), (kart.Player.drag, kart.Player.constraints, kart.WaterParticleDisableBool));
     }
 
     [Theory]

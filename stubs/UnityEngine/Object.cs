@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: the scene's objects and components.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -130,12 +131,36 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
+        readonly Dictionary<Action, string> invoking = new Dictionary<Action, string>();
+
         /// <summary>
         /// Each call queues one more call of the method, time seconds of game time later.
         /// </summary>
         public void Invoke(string methodName, float time)
         {
-            Engine.Later(time, () => Engine.Call(this, methodName, null));
+            Action call = null;
+            call = () =>
+            {
+                if (invoking.Remove(call))
+                {
+                    Engine.Call(this, methodName, null);
+                }
+            };
+            invoking.Add(call, methodName);
+            Engine.Later(time, call);
+        }
+
+        public void CancelInvoke()
+        {
+            invoking.Clear();
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            foreach (Action call in invoking.Where(pending => pending.Value == methodName).Select(pending => pending.Key).ToArray())
+            {
+                invoking.Remove(call);
+            }
         }
     }
 }
