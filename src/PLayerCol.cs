@@ -120,9 +120,9 @@ public class PLayerCol : MonoBehaviour
             // Destroy the crate
             Destroy(other.gameObject);
             // instance effect Prefab and pass position, rotation
-            GameObject hole = (GameObject)Instantiate(Metal_effectPrefab, pos, rot);
+            GameObject effect = Instantiate(Metal_effectPrefab, pos, rot);
             // destroy effect after a short delay
-            Destroy(hole, .45f);
+            Destroy(effect, .45f);
 
            
 

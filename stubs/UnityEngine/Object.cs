@@ -23,6 +23,11 @@ namespace UnityEngine
             return copy;
         }
 
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return (T)Instantiate((Object)original, position, rotation);
+        }
+
         public static void Destroy(Object obj)
         {
             Engine.Remove((GameObject)obj);
