@@ -16,8 +16,7 @@ public class checkpointa : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // GetComponent on the found GameManager returns that same component.
-        gamemanagerScript = FindObjectOfType<GameManager>().GetComponent<GameManager>();
+        gamemanagerScript = FindObjectOfType<GameManager>();
         // Only a "Player"-tagged object takes its route from level data. Others must have
         // PathGroup set beforehand.
         if (this.gameObject.tag == "Player")
@@ -35,7 +34,7 @@ public class checkpointa : MonoBehaviour
     {
         // The fall check runs before NextPoint, so a reset position is what gets tested for
         // advancing.
-        checkwhY();
+        CheckFall();
         NextPoint();
         
     }
@@ -70,7 +69,7 @@ public class checkpointa : MonoBehaviour
             transform.position = path[Mathf.Max(counter - 1, 0)].position;
         }
     }
-    public void checkwhY()
+    public void CheckFall()
     {
         // Dropping below y 0 counts as falling off.
         if (transform.position.y < 0)
