@@ -18,30 +18,30 @@ public class PlayerTextChange : MonoBehaviour
         // materials unchanged.
         if (PlayerPrefs.GetInt("PlyerMatSelDB") == 1)
         {
-            foreach (GameObject Mat in ThisObjMaterials)
+            foreach (GameObject part in ThisObjMaterials)
             {
-                Mat.GetComponent<Renderer>().material = MatObj1;
+                part.GetComponent<Renderer>().material = MatObj1;
             }
         }
         else if (PlayerPrefs.GetInt("PlyerMatSelDB") == 2)
         {
-            foreach (GameObject Mat in ThisObjMaterials)
+            foreach (GameObject part in ThisObjMaterials)
             {
-                Mat.GetComponent<Renderer>().material = MatObj2;
+                part.GetComponent<Renderer>().material = MatObj2;
             }
         }
         else if (PlayerPrefs.GetInt("PlyerMatSelDB") == 3)
         {
-            foreach (GameObject Mat in ThisObjMaterials)
+            foreach (GameObject part in ThisObjMaterials)
             {
-                Mat.GetComponent<Renderer>().material = MatObj3;
+                part.GetComponent<Renderer>().material = MatObj3;
             }
         }
         else if (PlayerPrefs.GetInt("PlyerMatSelDB") == 4)
         {
-            foreach (GameObject Mat in ThisObjMaterials)
+            foreach (GameObject part in ThisObjMaterials)
             {
-                Mat.GetComponent<Renderer>().material = MatObj4;
+                part.GetComponent<Renderer>().material = MatObj4;
             }
         }
     }
