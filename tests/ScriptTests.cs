@@ -1,4 +1,4 @@
-// One test for each job of ../shared/JOBS.md, then the rules it rests on. The engine stand-in keeps
+// One test for each thing the scripts do, then the rules they rest on. The engine stand-in keeps
 // one static scene, so the tests run one at a time.
 using System;
 using System.IO;
@@ -9,11 +9,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class ScriptTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public ScriptTests()
     {
         Engine.Reset();
         Console.SetOut(output);
