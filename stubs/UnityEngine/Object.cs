@@ -14,18 +14,13 @@ namespace UnityEngine
         /// <summary>
         /// Copies a GameObject, name and tag, as a new root named "...(Clone)" at that place.
         /// </summary>
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = (GameObject)original;
+            GameObject source = original as GameObject;
             GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return copy;
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation);
+            return (T)(Object)copy;
         }
 
         public static void Destroy(Object obj)
